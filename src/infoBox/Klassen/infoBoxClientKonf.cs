@@ -12,7 +12,7 @@ namespace BRANELOR.infoBox.Klassen
     {
         private BRANELOR.Log.LogTextFile mLogFile;
 
-        private const string mKey = "<RSA_PRIVATE_KEY_XML_PLACEHOLDER>";
+        private const string mKey = "<RSAKeyValue><Modulus>jFbDFD9Zq/WvrqsmHmkx6reP+ml2M6UJcShNWVhv94TGZFJeo/QEI3EMFeaU/0MW4VE1KTBBRJu2iCONr2TIkQ==</Modulus><Exponent>AQAB</Exponent><P>1l7jGauo53YxfG9QfoaMLTpLPUk2x0PMD3fWC4nxHEk=</P><Q>p5d/vA4waAkooUAVQ2KyY4Hhnn78iN1TmjtEhxrwegk=</Q><DP>Arzhf6Func4noaQ2Tfdf8O/uqBC4T2ExSP1J0Ynod2k=</DP><DQ>HMLMIgrRVdlUhq/HtmPGt3r/rEKgtiA9i7dmIEWIRXk=</DQ><InverseQ>JgZ34tDDzqsYASwuN0y2guYnpQdKNZ9NmSAM3RbmiiU=</InverseQ><D>MoNEIjSPLTL4cjFOPiH1ApvhqettzTb5CA7OkHshigBqAI/4QvMr0+ghFSoHUGR+eD32Ic/JZ9FNuRxLZ8RDQQ==</D></RSAKeyValue>";
 
         private struct KonfigItems
         {

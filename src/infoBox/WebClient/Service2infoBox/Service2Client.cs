@@ -1,0 +1,19 @@
+namespace BRANELOR.infoBox.WebClient.Service2infoBox {
+    
+    
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public partial class Service2Client : global::System.ServiceModel.ClientBase<IService2>, IService2 {
+        
+        public Service2Client() {
+        }
+        
+        public global::System.IO.Stream DoFunction(global::System.IO.Stream Funktion) {
+            return base.Channel.DoFunction(Funktion);
+        }
+        
+        public string[] DoFunctionString(string[] Funktion) {
+            return base.Channel.DoFunctionString(Funktion);
+        }
+    }
+}
