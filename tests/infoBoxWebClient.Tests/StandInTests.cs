@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using System.Linq;
+using BRANELOR.infoBox.WebClient.Interfaces;
+using Xunit;
+
+namespace infoBoxWebClient.Tests
+{
+    public class StandInTests
+    {
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void FilesDownload_holt_die_Dateien_des_Benutzers_byteweise(bool compress)
+        {
+            using (StandIn server = new StandIn(compress))
+            {
+                // alle 256 Bytewerte, auch CR, LF und NUL
+                byte[] inhalt = Enumerable.Range(0, 2048).Select(i => (byte)(i * 7 % 256)).ToArray();
+                File.WriteAllBytes(Path.Combine(server.BenutzerOrdner, "befund.ldt"), inhalt);
+
+                infoBoxServiceConvertFunction isc = new infoBoxServiceConvertFunction(1024);
+                isc.Status += delegate { };
+                var dateien = isc.FilesDownload(StandIn.Benutzer, StandIn.Passwort);
+
+                Assert.Equal(1, dateien.Count);
+                Assert.Equal("befund.ldt", dateien[0].Name);
+                Assert.Equal(inhalt, dateien[0].ValueBytes);
+                // gesendet: der nächste Abruf bringt sie nicht noch einmal
+                Assert.Empty(isc.FilesDownload(StandIn.Benutzer, StandIn.Passwort));
+            }
+        }
+    }
+}
