@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using BRANELOR.Log;
 using BRANELOR.infoBox.Klassen;
+using BRANELOR.infoBox.WebClient.Interfaces;
 
 namespace infoBoxWebClient
 {
@@ -18,7 +22,7 @@ namespace infoBoxWebClient
         private string[] mLogInfo;
 
         private LogTextFile mLogFile;
-        private infoBoxClientKonf mKonf;
+        internal infoBoxClientKonf mKonf;
 
         public frmInfoBoxWebClient(bool silent, bool start, bool stop)
             : this(silent, start, stop, new string[] { "", "", "", "", "", "", "" })
@@ -52,7 +56,191 @@ namespace infoBoxWebClient
             {
                 Meldung("Die Konfiguration ist für diesen Kunden nicht signiert. Das Programm wird beendet.");
                 Close();
+                return;
             }
+            KonfigStart();
+        }
+
+        /// <summary>
+        /// Im Modus silent zeigt sich das Fenster nie; Load läuft trotzdem einmal.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            if (mSilent && value)
+            {
+                if (!IsHandleCreated)
+                {
+                    CreateHandle();
+                    OnLoad(EventArgs.Empty);
+                }
+                value = false;
+            }
+            if (!IsDisposed)
+                base.SetVisibleCore(value);
+        }
+
+        /// <summary>
+        /// Alles, was nach der Prüfung der Konfiguration läuft.
+        /// </summary>
+        internal void KonfigStart()
+        {
+            // jeder Wert der Kommandozeile ersetzt die Einstellung für diesen Lauf
+            if (mLogInfo[0].Length != 0) mKonf.User = mLogInfo[0];
+            if (mLogInfo[1].Length != 0) mKonf.PSW = mLogInfo[1];
+            if (mLogInfo[2].Length != 0) mKonf.PfadSave = mLogInfo[2];
+            if (mLogInfo[3].Length != 0) mKonf.BitRateText = mLogInfo[3];
+            if (mLogInfo[4].Length != 0) mKonf.PfadArchiv = mLogInfo[4];
+            if (mLogInfo[5].Length != 0) mKonf.ArchivDauer = mLogInfo[5];
+            if (mLogInfo[6].Length != 0) mKonf.DateiName = mLogInfo[6];
+            mLogFile.LogPfad = mKonf.PfadLog;
+
+            if (mStart)
+            {
+                Abrufen();
+                if (mStop)
+                    Close();
+            }
+        }
+
+        private infoBoxServiceConvertFunction NeueVerbindung()
+        {
+            infoBoxServiceConvertFunction isc = new infoBoxServiceConvertFunction(mKonf.BitRate);
+            isc.CompressCheck = mKonf.Compress;
+            isc.Status += new infoBoxServiceConvertFunction.Ereignis(Status);
+            return isc;
+        }
+
+        private void Status(string Meldung, bool Zeit, bool Display)
+        {
+            mLogFile.LogFrame(Meldung, Zeit);
+            if (Display)
+                listBoxStatus.Items.Add(Meldung);
+        }
+
+        private static byte[] Inhalt(infoBoxContainer.mListItem Datei)
+        {
+            return Datei.ValueBytes ?? Encoding.Default.GetBytes(Datei.Value);
+        }
+
+        /// <summary>
+        /// Holt die Dateien des Benutzers, legt sie im Zielordner (unter DateiName hintereinander,
+        /// sonst unter ihrem Namen) und im Archiv ab und räumt danach das Archiv auf.
+        /// </summary>
+        internal int Abrufen()
+        {
+            int anzahl = 0;
+            try
+            {
+                Collection<infoBoxContainer.mListItem> dateien = NeueVerbindung().FilesDownload(mKonf.User, mKonf.PSW);
+                Directory.CreateDirectory(mKonf.PfadSave);
+                Directory.CreateDirectory(mKonf.PfadArchiv);
+                foreach (infoBoxContainer.mListItem datei in dateien)
+                {
+                    byte[] inhalt = Inhalt(datei);
+                    if (string.IsNullOrEmpty(mKonf.DateiName))
+                        File.WriteAllBytes(mKonf.PfadSave + datei.Name, inhalt);
+                    else
+                        using (FileStream ziel = new FileStream(mKonf.PfadSave + mKonf.DateiName, FileMode.Append))
+                            ziel.Write(inhalt, 0, inhalt.Length);
+                    File.WriteAllBytes(mKonf.PfadArchiv + datei.Name, inhalt);
+                    anzahl++;
+                }
+                Status(anzahl + " Dateien gespeichert.", true, true);
+                ArchivBereinigen();
+            }
+            catch (Exception ex)
+            {
+                mLogFile.LogFrame(ex.ToString());
+                Status("Fehler beim Abruf: " + ex.Message, true, true);
+            }
+            return anzahl;
+        }
+
+        /// <summary>
+        /// Löscht die Dateien im Archiv, die älter als ArchivDauer Tage sind.
+        /// </summary>
+        internal void ArchivBereinigen()
+        {
+            DateTime grenze = DateTime.Now.AddDays(-Convert.ToInt32(mKonf.ArchivDauer));
+            foreach (string datei in Directory.GetFiles(mKonf.PfadArchiv))
+            {
+                if (File.GetLastWriteTime(datei) < grenze)
+                {
+                    File.Delete(datei);
+                    mLogFile.LogFrame("Archiv: " + Path.GetFileName(datei) + " gelöscht.");
+                }
+            }
+        }
+
+        private string ServerAufruf(string Titel, Func<infoBoxServiceConvertFunction, string> Aufruf)
+        {
+            string antwort;
+            try
+            {
+                antwort = Aufruf(NeueVerbindung());
+            }
+            catch (Exception ex)
+            {
+                mLogFile.LogFrame(ex.ToString());
+                antwort = "Fehler bei " + Titel + ": " + ex.Message;
+            }
+            Status(antwort, true, true);
+            Meldung(antwort);
+            return antwort;
+        }
+
+        internal string BenutzerPruefen()
+        {
+            return ServerAufruf("der Benutzerprüfung", isc => isc.CheckUser(mKonf.User, mKonf.PSW));
+        }
+
+        internal string LaborInfoHolen()
+        {
+            return ServerAufruf("der Labor-Info", isc => isc.LaborInfo());
+        }
+
+        /// <summary>
+        /// Hat der Server eine andere Version als das Programm, holt es das Update in den Ordner
+        /// Update neben dem Programm.
+        /// </summary>
+        internal string UpdateHolen()
+        {
+            return ServerAufruf("dem Update", isc =>
+            {
+                string programm = typeof(frmInfoBoxWebClient).Assembly.Location;
+                string eigene = typeof(frmInfoBoxWebClient).Assembly.GetName().Version.ToString();
+                string version = eigene;
+                int sign = 0;
+                isc.VersionCheck(ref version, ref sign);
+                if (version == eigene)
+                    return "Das Programm ist aktuell (Version " + eigene + ").";
+                Collection<infoBoxContainer.mListItem> dateien = isc.UpdatesDownload(version, sign.ToString(), (int)new FileInfo(programm).Length);
+                string ordner = Application.StartupPath + "\\Update\\";
+                Directory.CreateDirectory(ordner);
+                foreach (infoBoxContainer.mListItem datei in dateien)
+                    File.WriteAllBytes(ordner + datei.Name, Inhalt(datei));
+                return dateien.Count + " Dateien des Updates auf Version " + version + " gespeichert in " + ordner;
+            });
+        }
+
+        private void btnAbrufen_Click(object sender, EventArgs e)
+        {
+            Abrufen();
+        }
+
+        private void btnBenutzerPruefen_Click(object sender, EventArgs e)
+        {
+            BenutzerPruefen();
+        }
+
+        private void btnLaborInfo_Click(object sender, EventArgs e)
+        {
+            LaborInfoHolen();
+        }
+
+        private void btnUpdate_Click(object sender, EventArgs e)
+        {
+            UpdateHolen();
         }
 
         public void Logging(string Zeile)
