@@ -1,12 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using BRANELOR.Log;
+using BRANELOR.LDTViewer.Klassen;
 using BRANELOR.infoBox.Klassen;
+using BRANELOR.infoBox.WebClient;
+using BRANELOR.infoBox.WebClient.Filler;
 using BRANELOR.infoBox.WebClient.Interfaces;
+using BRANELOR.infoBox.WebClient.LDT_Klassen;
 
 namespace infoBoxWebClient
 {
@@ -24,6 +29,15 @@ namespace infoBoxWebClient
         private LogTextFile mLogFile;
         internal infoBoxClientKonf mKonf;
 
+        private FileLoad mFileLoad = new FileLoad();
+        private FormFiller mFormFiller = new FormFiller();
+        private NodeFinder mNodeFinder = new NodeFinder();
+
+        /// <summary>
+        /// Die Dateinamen der Zeilen des Archivs, in der Reihenfolge von dgvArchiv.
+        /// </summary>
+        private List<string> mArchivListe = new List<string>();
+
         public frmInfoBoxWebClient(bool silent, bool start, bool stop)
             : this(silent, start, stop, new string[] { "", "", "", "", "", "", "" })
         {
@@ -38,6 +52,12 @@ namespace infoBoxWebClient
             mLogInfo = logInfo;
             mLogFile = new LogTextFile(Application.StartupPath + "\\Log", "infoBoxWebClient");
             mKonf = new infoBoxClientKonf(mLogFile);
+
+            // der Baum des Viewers füllt den Rest der Seite Befund
+            TreeView baum = mFileLoad.getDataConvert().getMyTreeFunc().getMyTreeView();
+            baum.Dock = DockStyle.Fill;
+            tabBefund.Controls.Add(baum);
+            baum.BringToFront();
         }
 
         private void frmInfoBoxWebClient_Load(object sender, EventArgs e)
@@ -93,6 +113,8 @@ namespace infoBoxWebClient
             if (mLogInfo[5].Length != 0) mKonf.ArchivDauer = mLogInfo[5];
             if (mLogInfo[6].Length != 0) mKonf.DateiName = mLogInfo[6];
             mLogFile.LogPfad = mKonf.PfadLog;
+            EinstellungenAnzeigen();
+            ArchivAnzeigen();
 
             if (mStart)
             {
@@ -153,6 +175,7 @@ namespace infoBoxWebClient
                 mLogFile.LogFrame(ex.ToString());
                 Status("Fehler beim Abruf: " + ex.Message, true, true);
             }
+            ArchivAnzeigen();
             return anzahl;
         }
 
@@ -222,6 +245,171 @@ namespace infoBoxWebClient
                 return dateien.Count + " Dateien des Updates auf Version " + version + " gespeichert in " + ordner;
             });
         }
+
+        #region Viewer, Suche und Archiv
+
+        /// <summary>
+        /// Übernimmt die Anzeige-Einstellungen; sie gelten ab dem nächsten Laden einer Datei.
+        /// </summary>
+        private void ViewerEinstellen()
+        {
+            mFileLoad.getDataConvert().setLdtDictionary(mKonf.ldtDictionary);
+            TreeFunc tf = mFileLoad.getDataConvert().getMyTreeFunc();
+            tf.setFormatNr(mKonf.FormatNr);
+            tf.setShowSatzlaenge(mKonf.ShowSatzlaenge);
+            tf.setShowCode(mKonf.ShowCode);
+            tf.getMyTreeView().Font = new Font(FontFamily.GenericMonospace, mKonf.FontSize, mKonf.Bold ? FontStyle.Bold : FontStyle.Regular);
+        }
+
+        private void DateiAnzeigen()
+        {
+            mFormFiller.fillInfo(txtDatum, txtName, txtEinsender, mFileLoad);
+            mFormFiller.fillQuickSearch(dgvSchnellsuche, mFileLoad);
+            tabControl.SelectedTab = tabBefund;
+        }
+
+        internal void DateiLaden(string Pfad)
+        {
+            ViewerEinstellen();
+            mFileLoad.ReadPath(Pfad);
+            DateiAnzeigen();
+        }
+
+        /// <summary>
+        /// Wählt den ersten Knoten des Baums, dessen Text den Suchtext enthält.
+        /// </summary>
+        internal void Suchen(string Text)
+        {
+            TreeView baum = mFileLoad.getDataConvert().getMyTreeFunc().getMyTreeView();
+            mNodeFinder.findNode(baum.Nodes, Text, baum);
+        }
+
+        /// <summary>
+        /// Füllt die Liste des Archivs und die Auswahl der Dateien, die im Zielordner warten.
+        /// </summary>
+        internal void ArchivAnzeigen()
+        {
+            try
+            {
+                mFormFiller.fillArchiv(mArchivListe, dgvArchiv, mKonf.PfadArchiv, mKonf.PfadArchiv, cmbZiel);
+                cmbZiel.DataSource = mFormFiller.getComboArchivList(mKonf.PfadSave);
+            }
+            catch (Exception ex)
+            {
+                mLogFile.LogFrame(ex.ToString());
+                Status("Fehler beim Lesen des Archivs: " + ex.Message, true, true);
+            }
+        }
+
+        private void btnOeffnen_Click(object sender, EventArgs e)
+        {
+            ViewerEinstellen();
+            if (mFileLoad.ReadPath())
+                DateiAnzeigen();
+        }
+
+        private void btnSuchen_Click(object sender, EventArgs e)
+        {
+            Suchen(txtSuche.Text);
+        }
+
+        /// <summary>
+        /// Sucht die Anforderungs-Ident (Spalte 3) der gewählten Zeile der Schnellsuche.
+        /// </summary>
+        internal void SchnellsucheGewaehlt(int Zeile)
+        {
+            Suchen(Convert.ToString(dgvSchnellsuche.Rows[Zeile].Cells[3].Value));
+        }
+
+        /// <summary>
+        /// Lädt die Datei der gewählten Zeile des Archivs; Spalte 0 ist ihr Index in mArchivListe.
+        /// </summary>
+        internal void ArchivGewaehlt(int Zeile)
+        {
+            DateiLaden(mKonf.PfadArchiv + mArchivListe[Convert.ToInt32(dgvArchiv.Rows[Zeile].Cells[0].Value)]);
+        }
+
+        private void dgvSchnellsuche_CellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0)
+                SchnellsucheGewaehlt(e.RowIndex);
+        }
+
+        private void dgvArchiv_CellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0)
+                ArchivGewaehlt(e.RowIndex);
+        }
+
+        private void cmbZiel_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            DateiLaden(mKonf.PfadSave + cmbZiel.SelectedItem);
+        }
+
+        #endregion
+
+        #region Einstellungen
+
+        private void EinstellungenAnzeigen()
+        {
+            txtUser.Text = mKonf.User;
+            txtPSW.Text = mKonf.PSW;
+            txtPfadSave.Text = mKonf.PfadSave;
+            txtPfadArchiv.Text = mKonf.PfadArchiv;
+            txtArchivDauer.Text = mKonf.ArchivDauer;
+            txtPfadLog.Text = mKonf.PfadLog;
+            txtDateiName.Text = mKonf.DateiName;
+            cmbBitRate.SelectedItem = mKonf.BitRateText;
+            chkCompress.Checked = mKonf.Compress;
+            txtServer.Text = mKonf.mIpLaborShort;
+            cmbFormatNr.SelectedItem = mKonf.FormatNrText;
+            chkShowSatzlaenge.Checked = mKonf.ShowSatzlaenge;
+            chkShowCode.Checked = mKonf.ShowCode;
+            cmbFontSize.SelectedItem = mKonf.FontSizeText;
+            chkBold.Checked = mKonf.Bold;
+        }
+
+        internal void EinstellungenSpeichern()
+        {
+            mKonf.User = txtUser.Text;
+            mKonf.PSW = txtPSW.Text;
+            mKonf.PfadSave = txtPfadSave.Text;
+            mKonf.PfadArchiv = txtPfadArchiv.Text;
+            mKonf.ArchivDauer = txtArchivDauer.Text;
+            mKonf.PfadLog = txtPfadLog.Text;
+            mKonf.DateiName = txtDateiName.Text;
+            mKonf.BitRateText = cmbBitRate.Text;
+            mKonf.Compress = chkCompress.Checked;
+            mKonf.mIpLaborShort = txtServer.Text;
+            mKonf.FormatNrText = cmbFormatNr.Text;
+            mKonf.ShowSatzlaenge = chkShowSatzlaenge.Checked;
+            mKonf.ShowCode = chkShowCode.Checked;
+            mKonf.FontSizeText = cmbFontSize.Text;
+            mKonf.Bold = chkBold.Checked;
+            mKonf.KonfigSave();
+            mLogFile.LogPfad = mKonf.PfadLog;
+            Status("Einstellungen gespeichert.", true, true);
+        }
+
+        private void btnSpeichern_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                EinstellungenSpeichern();
+            }
+            catch (Exception ex)
+            {
+                mLogFile.LogFrame(ex.ToString());
+                Meldung("Fehler beim Speichern der Einstellungen: " + ex.Message);
+            }
+        }
+
+        private void btnProxy_Click(object sender, EventArgs e)
+        {
+            new ProxySetting(this).ShowDialog(this);
+        }
+
+        #endregion
 
         private void btnAbrufen_Click(object sender, EventArgs e)
         {

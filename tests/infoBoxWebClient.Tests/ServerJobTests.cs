@@ -9,7 +9,7 @@ namespace infoBoxWebClient.Tests
 {
     /// <summary>
     /// Die Aufträge des Hauptfensters gegen den Stand-in-Server; jeder Test beginnt hinter der
-    /// Prüfung der Konfiguration (KonfigStart), mit den Werten der Kommandozeile.
+    /// Prüfung der Konfiguration, mit den Werten der Kommandozeile.
     /// </summary>
     public class ServerJobTests : IDisposable
     {
@@ -19,7 +19,7 @@ namespace infoBoxWebClient.Tests
 
         private frmInfoBoxWebClient Fenster(bool start, bool stop, string passwort, string dateiName)
         {
-            return new frmInfoBoxWebClient(true, start, stop, new string[] { StandIn.Benutzer, passwort, mZiel, "1024", mArchiv, "30", dateiName });
+            return Testumgebung.HinterDerPruefung(new frmInfoBoxWebClient(true, start, stop, new string[] { StandIn.Benutzer, passwort, mZiel, "1024", mArchiv, "30", dateiName }));
         }
 
         private void Befund(string name, string inhalt)
@@ -37,7 +37,6 @@ namespace infoBoxWebClient.Tests
         {
             Befund("a.ldt", "01380008220\r\n");
             frmInfoBoxWebClient form = Fenster(false, false, StandIn.Passwort, "");
-            form.KonfigStart();
             Assert.Equal(1, form.Abrufen());
             Assert.Equal("01380008220\r\n", File.ReadAllText(Path.Combine(mZiel, "a.ldt"), Encoding.Default));
             Assert.True(File.Exists(Path.Combine(mArchiv, "a.ldt")));
@@ -45,7 +44,6 @@ namespace infoBoxWebClient.Tests
             Befund("b.ldt", "B\r\n");
             Befund("c.ldt", "C\r\n");
             form = Fenster(false, false, StandIn.Passwort, "labor.dat");
-            form.KonfigStart();
             Assert.Equal(2, form.Abrufen());
             Assert.Equal("B\r\nC\r\n", File.ReadAllText(Path.Combine(mZiel, "labor.dat"), Encoding.Default));
             Assert.False(File.Exists(Path.Combine(mZiel, "b.ldt")));
@@ -62,7 +60,6 @@ namespace infoBoxWebClient.Tests
             File.SetLastWriteTime(alt, DateTime.Now.AddDays(-31));
             File.SetLastWriteTime(neu, DateTime.Now.AddDays(-29));
             frmInfoBoxWebClient form = Fenster(false, false, StandIn.Passwort, "");
-            form.KonfigStart();
             form.ArchivBereinigen();
             Assert.False(File.Exists(alt));
             Assert.True(File.Exists(neu));
@@ -73,7 +70,6 @@ namespace infoBoxWebClient.Tests
         {
             Befund("auto.ldt", "AUTO\r\n");
             frmInfoBoxWebClient form = Fenster(true, true, StandIn.Passwort, "");
-            form.KonfigStart();
             Assert.True(File.Exists(Path.Combine(mZiel, "auto.ldt")));
             Assert.True(form.IsDisposed);
         }
@@ -82,7 +78,6 @@ namespace infoBoxWebClient.Tests
         public void Benutzerpruefung_meldet_ein_falsches_Passwort()
         {
             frmInfoBoxWebClient form = Fenster(false, false, "falsch", "");
-            form.KonfigStart();
             Assert.Contains("ungültig", form.BenutzerPruefen());
         }
 
@@ -90,7 +85,6 @@ namespace infoBoxWebClient.Tests
         public void Labor_Info_und_Update_bringen_was_der_Server_haelt()
         {
             frmInfoBoxWebClient form = Fenster(false, false, StandIn.Passwort, "");
-            form.KonfigStart();
             Assert.Equal("Labor Test, Teststraße 1", form.LaborInfoHolen());
 
             string update = Path.Combine(Application.StartupPath, "Update");

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Windows.Forms;
 using BRANELOR.Log;
+using BRANELOR.infoBox.Tools;
 using Xunit;
 
 // Die Tests teilen sich die Konfigurationsdateien im Programmordner und laufen deshalb nacheinander.
@@ -27,6 +28,24 @@ namespace infoBoxWebClient.Tests
         {
             File.Delete(UserConfig);
             File.Copy(Path.Combine(Application.StartupPath, "infoBoxWebClient.Tests.dll.config"), ExeConfig, true);
+        }
+
+        /// <summary>
+        /// Beginnt hinter der Prüfung der Konfiguration: setzt, was KonfigLoad nach der
+        /// Signaturprüfung aus der ausgelieferten Konfiguration liest und die Tests nicht selbst
+        /// setzen, und ruft KonfigStart auf.
+        /// </summary>
+        public static frmInfoBoxWebClient HinterDerPruefung(frmInfoBoxWebClient form)
+        {
+            ConfigFileEditor cfe = new ConfigFileEditor(Log(), ExeConfig, ExeConfig);
+            form.mKonf.IpLabor = cfe.IpKonfigValueGet("ServiceHTTP", "address");
+            form.mKonf.ldtDictionary = cfe.ldtDicGet();
+            form.mKonf.ProxyTransModus = "None";
+            form.mKonf.ProxyCredType = "None";
+            form.mKonf.FontSizeText = "8";
+            form.mKonf.PSW = "";
+            form.KonfigStart();
+            return form;
         }
 
         public static LogTextFile Log()

@@ -309,9 +309,11 @@ namespace BRANELOR.infoBox.Klassen
                 {
 
                     case "true":
+                    case "True":
                         mKonfItems.mCompress = true;
                         break;
                     case "false":
+                    case "False":
                         mKonfItems.mCompress = false;
                         break;
                     default:
