@@ -125,6 +125,8 @@ namespace infoBoxWebClient.Tests
             Element<TextBox>(form, "txtPSW").Text = "Gehäim 7";
             Element<TextBox>(form, "txtArchivDauer").Text = "14";
             Element<TextBox>(form, "txtDateiName").Text = "labor.dat";
+            string log = Testumgebung.NeuerOrdner() + "\\";
+            Element<TextBox>(form, "txtPfadLog").Text = log;
             Element<TextBox>(form, "txtServer").Text = "http://localhost:9999";
             Element<ComboBox>(form, "cmbBitRate").SelectedItem = "2048";
             Element<ComboBox>(form, "cmbFontSize").SelectedItem = "10";
@@ -139,6 +141,7 @@ namespace infoBoxWebClient.Tests
             gelesen.User = cfe.KonfigValueGet("USER", "Wert");
             gelesen.ArchivDauer = cfe.KonfigValueGet("ArchivDauer", "Wert");
             gelesen.DateiName = cfe.KonfigValueGet("DateiName", "Wert");
+            gelesen.PfadLog = cfe.KonfigValueGet("LogPfad", "Wert");
             gelesen.BitRateText = cfe.KonfigValueGet("BITRATE", "Wert");
             gelesen.FontSizeText = cfe.KonfigValueGet("FontSize", "Wert");
             gelesen.FormatNrText = cfe.KonfigValueGet("FormatNr", "Wert");
@@ -147,8 +150,8 @@ namespace infoBoxWebClient.Tests
             gelesen.ShowCodeText = cfe.KonfigValueGet("ShowCode", "Wert");
             gelesen.BoldText = cfe.KonfigValueGet("Bold", "Wert");
             gelesen.IpLabor = cfe.IpKonfigValueGet("ServiceHTTP", "address");
-            Assert.Equal(new object[] { "12345", "14", "labor.dat", 2048, 10, 2, true, true, true, true, "http://localhost:9999" },
-                new object[] { gelesen.User, gelesen.ArchivDauer, gelesen.DateiName, gelesen.BitRate, gelesen.FontSize, gelesen.FormatNr, gelesen.Compress, gelesen.ShowSatzlaenge, gelesen.ShowCode, gelesen.Bold, gelesen.mIpLaborShort });
+            Assert.Equal(new object[] { "12345", "14", "labor.dat", log, 2048, 10, 2, true, true, true, true, "http://localhost:9999" },
+                new object[] { gelesen.User, gelesen.ArchivDauer, gelesen.DateiName, gelesen.PfadLog, gelesen.BitRate, gelesen.FontSize, gelesen.FormatNr, gelesen.Compress, gelesen.ShowSatzlaenge, gelesen.ShowCode, gelesen.Bold, gelesen.mIpLaborShort });
 
             string psw = new BRANELORConvert().UTF8_UTF16(cfe.KonfigValueGet("PSW", "Wert"));
             infoBoxKrypt schluessel = new infoBoxKrypt(512);
