@@ -76,49 +76,70 @@ namespace infoBoxServer
                 return null;
             if (funktion[0] == null)
                 return ContainerLesen(funktion.Length > 1 ? funktion[1] : null);
+            int letzter = funktion.Length - 1;
             foreach (KeyValuePair<infoBoxKrypt, int> schluessel in mSchluessel.Reverse())
             {
                 string[] klar = new string[funktion.Length];
-                bool ok = true;
                 // so viele Zeichen fasst ein Block bei infoBoxKrypt.Encrypt; nur der letzte ist kürzer
                 int zeichen = schluessel.Value / 16 - 6;
-                for (int i = 0; ok && i < funktion.Length; i++)
-                    ok = BlockEntschluesseln(schluessel.Key, funktion[i], i < funktion.Length - 1 ? zeichen : 0, out klar[i]);
-                infoBoxContainer anfrage = ok ? ContainerLesen(string.Join("", klar)) : null;
-                if (anfrage != null)
-                    return anfrage;
+                for (int i = 0; i < letzter && (i == 0 || klar[i - 1] != null); i++)
+                    klar[i] = Klartexte(schluessel, funktion[i]).FirstOrDefault(k => k.Length == zeichen);
+                if (letzter > 0 && klar[letzter - 1] == null)
+                    continue;
+                // der letzte Block hat keine feste Länge: es zählt der, mit dem sich der Container lesen lässt
+                foreach (string k in Klartexte(schluessel, funktion[letzter]))
+                {
+                    klar[letzter] = k;
+                    infoBoxContainer anfrage = ContainerLesen(string.Join("", klar));
+                    if (anfrage != null)
+                        return anfrage;
+                }
             }
             return null;
         }
 
         /// <summary>
-        /// Monos WCF-Client schickt ein CR im Text als LF. Ein Block, der so nicht aufgeht, wird mit
-        /// jeder Kombination seiner LF als CR noch einmal versucht. Monos RSA prüft die Auffüllung
-        /// nachsichtig und entschlüsselt auch falsche Blöcke zu Zufallsbytes: es zählt nur ein
-        /// Klartext in der Länge des Blocks (laenge 0: letzter Block) ohne Steuerzeichen.
+        /// Monos WCF-Client schickt CR und CR LF im Text als LF: jedes LF eines Blocks war LF, CR
+        /// oder CR LF, und jedes CR LF fehlt an der Länge (ein Block hat so viele Zeichen wie der
+        /// Schlüssel Bytes). Monos RSA prüft die Auffüllung nachsichtig und entschlüsselt auch
+        /// falsche Blöcke zu Zufallsbytes: es zählen nur Klartexte ohne Steuerzeichen.
         /// </summary>
-        private static bool BlockEntschluesseln(infoBoxKrypt schluessel, string block, int laenge, out string klar)
+        private static IEnumerable<string> Klartexte(KeyValuePair<infoBoxKrypt, int> schluessel, string block)
         {
             int[] lf = Enumerable.Range(0, block.Length).Where(i => block[i] == '\n').ToArray();
-            for (int maske = 0; maske < (1 << Math.Min(lf.Length, 12)); maske++)
+            int crlf = schluessel.Value / 8 - block.Length;
+            if (lf.Length > 12 || crlf < 0 || crlf > lf.Length)
+                yield break;
+            // jede Stelle zur Basis 3 wählt für ein LF: 0 LF, 1 CR, 2 CR LF
+            for (int wahl = 0; wahl < (int)Math.Pow(3, lf.Length); wahl++)
             {
-                char[] zeichen = block.ToCharArray();
-                for (int b = 0; b < lf.Length; b++)
-                    if ((maske & (1 << b)) != 0)
-                        zeichen[lf[b]] = '\r';
-                klar = new string(zeichen);
-                try
+                StringBuilder sb = new StringBuilder(block);
+                int rest = wahl, paare = 0;
+                for (int b = 0; b < lf.Length; b++, rest /= 3)
                 {
-                    schluessel.DeEncrypt(ref klar, false);
-                    if ((laenge == 0 || klar.Length == laenge) && !klar.Any(c => c < 0x20 && c != '\t' && c != '\r' && c != '\n'))
-                        return true;
+                    if (rest % 3 == 0)
+                        continue;
+                    sb[lf[b] + paare] = '\r';
+                    if (rest % 3 == 2)
+                        sb.Insert(lf[b] + paare++ + 1, '\n');
                 }
-                catch (InvalidOperationException)
-                {
-                }
+                string klar = paare == crlf ? BlockEntschluesseln(schluessel.Key, sb.ToString()) : null;
+                if (klar != null && !klar.Any(c => c < 0x20 && c != '\t' && c != '\r' && c != '\n'))
+                    yield return klar;
             }
-            klar = null;
-            return false;
+        }
+
+        private static string BlockEntschluesseln(infoBoxKrypt schluessel, string block)
+        {
+            try
+            {
+                schluessel.DeEncrypt(ref block, false);
+                return block;
+            }
+            catch (InvalidOperationException)
+            {
+                return null;
+            }
         }
 
         private static infoBoxContainer ContainerLesen(string text)

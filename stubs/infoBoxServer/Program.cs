@@ -42,6 +42,9 @@ namespace infoBoxServer
                     // jeder Pfad: die Adresse des Programms enthält einen doppelten Schrägstrich
                     string[] antwort = dienst.DoFunctionString(AnfrageLesen(ctx.Request.InputStream));
                     byte[] body = Encoding.UTF8.GetBytes(AntwortSchreiben(antwort));
+                    // Verbindung nach jeder Antwort schließen: Monos WCF-Client wartet auf einer offen
+                    // gehaltenen Verbindung nach einer Null-Antwort manchmal auf eine schon geschriebene Antwort
+                    ctx.Response.KeepAlive = false;
                     ctx.Response.ContentType = "text/xml; charset=utf-8";
                     ctx.Response.ContentLength64 = body.Length;
                     ctx.Response.OutputStream.Write(body, 0, body.Length);
