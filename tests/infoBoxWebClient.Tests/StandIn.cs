@@ -21,7 +21,9 @@ namespace infoBoxWebClient.Tests
         public const string Passwort = "geheim";
 
         public readonly string Daten = Testumgebung.NeuerOrdner();
-        private readonly Process mServer;
+        private readonly string mAdresse;
+        private readonly bool mCompress;
+        private Process mServer;
 
         public StandIn(bool compress)
         {
@@ -36,9 +38,22 @@ namespace infoBoxWebClient.Tests
             frei.Start();
             int port = ((IPEndPoint)frei.LocalEndpoint).Port;
             frei.Stop();
-            string adresse = "http://localhost:" + port;
+            mAdresse = "http://localhost:" + port;
+            mCompress = compress;
+            Starten();
 
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "infoBoxServer.exe " + adresse + "/ \"" + Daten + "\"" + (compress ? " /COMPRESS" : ""));
+            // die Adresse in der Form, die infoBoxClientKonf.mIpLaborShort schreibt
+            string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            new ConfigFileEditor(Testumgebung.Log(), config, config).IpKonfigValueSet("ServiceHTTP", "address", mAdresse + "//infoBoxWebService/MCSinfoBoxService.svc");
+            ConfigurationManager.RefreshSection("system.serviceModel/client");
+            // Mono liest die Konfigurationsdatei nur einmal: die zwischengespeicherte verwerfen
+            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system, null);
+        }
+
+        private void Starten()
+        {
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "infoBoxServer.exe " + mAdresse + "/ \"" + Daten + "\"" + (mCompress ? " /COMPRESS" : ""));
             psi.WorkingDirectory = Application.StartupPath;
             psi.UseShellExecute = false;
             psi.RedirectStandardOutput = true;
@@ -47,15 +62,17 @@ namespace infoBoxWebClient.Tests
             if (zeile == null || !zeile.StartsWith("infoBoxServer bereit"))
                 throw new InvalidOperationException("Stand-in startet nicht: " + zeile);
             // das Protokoll des Servers weiterlesen, damit er nie an einer vollen Pipe hängt
-            new Thread(() => { while (mServer.StandardOutput.ReadLine() != null) { } }) { IsBackground = true }.Start();
+            Process server = mServer;
+            new Thread(() => { while (server.StandardOutput.ReadLine() != null) { } }) { IsBackground = true }.Start();
+        }
 
-            // die Adresse in der Form, die infoBoxClientKonf.mIpLaborShort schreibt
-            string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
-            new ConfigFileEditor(Testumgebung.Log(), config, config).IpKonfigValueSet("ServiceHTTP", "address", adresse + "//infoBoxWebService/MCSinfoBoxService.svc");
-            ConfigurationManager.RefreshSection("system.serviceModel/client");
-            // Mono liest die Konfigurationsdatei nur einmal: die zwischengespeicherte verwerfen
-            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system, null);
+        /// <summary>
+        /// Startet den Server auf derselben Adresse neu; er kennt danach keinen Schlüssel mehr.
+        /// </summary>
+        public void Neustart()
+        {
+            Dispose();
+            Starten();
         }
 
         public string BenutzerOrdner

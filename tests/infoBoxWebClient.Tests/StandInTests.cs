@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
 using BRANELOR.infoBox.WebClient.Interfaces;
 using Xunit;
 
@@ -28,6 +31,29 @@ namespace infoBoxWebClient.Tests
                 Assert.Equal(inhalt, dateien[0].ValueBytes);
                 // gesendet: der nächste Abruf bringt sie nicht noch einmal
                 Assert.Empty(isc.FilesDownload(StandIn.Benutzer, StandIn.Passwort));
+            }
+        }
+
+        [Fact]
+        public void Anfrage_mit_unbekanntem_Schluessel_kommt_nach_neuem_Schluesselaustausch_in_Sekunden_an()
+        {
+            using (StandIn server = new StandIn(false))
+            {
+                infoBoxServiceConvertFunction isc = new infoBoxServiceConvertFunction(1024);
+                isc.Status += delegate { };
+                string gueltig = "Benutzer " + StandIn.Benutzer + " ist gültig.";
+                Assert.Equal(gueltig, isc.CheckUser(StandIn.Benutzer, StandIn.Passwort));
+
+                // der neue Server antwortet auf den alten Schlüssel null
+                server.Neustart();
+                Task<string> anfrage = Task.Factory.StartNew(() =>
+                {
+                    // wie auf dem Thread des Fensters
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    return isc.CheckUser(StandIn.Benutzer, StandIn.Passwort);
+                }, TaskCreationOptions.LongRunning);
+                Assert.True(anfrage.Wait(TimeSpan.FromSeconds(60)), "keine Antwort nach dem neuen Schlüsselaustausch");
+                Assert.Equal(gueltig, anfrage.Result);
             }
         }
     }

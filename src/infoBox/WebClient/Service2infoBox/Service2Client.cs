@@ -13,7 +13,16 @@ namespace BRANELOR.infoBox.WebClient.Service2infoBox {
         }
         
         public string[] DoFunctionString(string[] Funktion) {
-            return base.Channel.DoFunctionString(Funktion);
+            // Monos WCF-Client wartet auf einem Thread mit dem SynchronizationContext von Windows Forms
+            // manchmal bis zum sendTimeout auf eine Antwort, die schon angekommen ist: der Aufruf läuft ohne ihn.
+            global::System.Threading.SynchronizationContext fenster = global::System.Threading.SynchronizationContext.Current;
+            global::System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try {
+                return base.Channel.DoFunctionString(Funktion);
+            }
+            finally {
+                global::System.Threading.SynchronizationContext.SetSynchronizationContext(fenster);
+            }
         }
     }
 }
