@@ -236,7 +236,7 @@ namespace BRANELOR.Log
                 // the log. This writes the header and removes old files before the current line is
                 // written.
                 if (mstrLogInitDate.Equals(Dt.ToString(DatFormat)) == false)
-                    InitLogFile(mstrLogPath);
+                    InitLogFile(mstrLogPath, mstrLogHeaderInfo);
 
                 //==================
                 // Im Verbunddynamic mit aktuellem Datum
@@ -270,9 +270,8 @@ namespace BRANELOR.Log
                     }
                     // The file is opened and closed on every line, so nothing stays locked between
                     // writes.
-                    sw = new StreamWriter(mstrlogFile, true);
-                    sw.WriteLine(Zeile);
-                    sw.Close();
+                    using (sw = new StreamWriter(mstrlogFile, true))
+                        sw.WriteLine(Zeile);
                 }
             }
             catch (Exception e)

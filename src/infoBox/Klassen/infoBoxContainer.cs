@@ -91,7 +91,7 @@ namespace BRANELOR.infoBox.Klassen
         public infoBoxContainer()
         {
             // The default compresses only file payloads; the header stays readable XML.
-            mCompressMode = eCompressMode.Comp_FilesOnly;
+            mCompressMode = mCompressModeInit = eCompressMode.Comp_FilesOnly;
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace BRANELOR.infoBox.Klassen
         /// <param name="eCompressMode4XML">Komprimierungsart</param>
         public infoBoxContainer(eCompressMode eCompressMode4XML)
         {
-            mCompressMode = eCompressMode4XML;
+            mCompressMode = mCompressModeInit = eCompressMode4XML;
         }
 
         /// <summary>
@@ -309,6 +309,10 @@ namespace BRANELOR.infoBox.Klassen
         /// Komprimierungsart für den Typ-String
         /// </summary>
         private eCompressMode mCompressMode;
+        /// <summary>
+        /// Komprimierungsart aus dem Konstruktor; jeder Wechsel des Typs stellt sie wieder her
+        /// </summary>
+        private eCompressMode mCompressModeInit;
         public enum eCompressMode
         {
             Comp_None,
@@ -482,7 +486,7 @@ namespace BRANELOR.infoBox.Klassen
                         BRANELORZip branelorZip = new BRANELORZip();
 
                         // The mode is saved because setting TypeString below runs InitFields,
-                        // which resets it to Comp_FilesOnly.
+                        // which resets it to the mode given to the constructor.
                         eCompressMode eTypeXML_Modus = this.pCompressMode;
 
                         // XML-Container für das Parsing überreichen
@@ -838,9 +842,8 @@ namespace BRANELOR.infoBox.Klassen
 
                 mDataType = ConType;
 
-                // Every type change resets compression to Comp_FilesOnly and overrides a mode
-                // given to the constructor.
-                pCompressMode = eCompressMode.Comp_FilesOnly;
+                // Every type change resets compression to the mode given to the constructor.
+                pCompressMode = mCompressModeInit;
 
                 // These capacities are only presizing hints. Types not listed keep null lists,
                 // which are created lazily when the first field or file is added.
@@ -1156,8 +1159,8 @@ namespace BRANELOR.infoBox.Klassen
         {
             try
             {
-                // SetValues resets compression to Comp_FilesOnly and clears everything before
-                // these fields are added.
+                // SetValues resets compression to the constructor's mode and clears everything
+                // before these fields are added.
                 SetValues(eContainer.UPDATE_GET);
                 this.FieldEditAdd(mFieldName.P_KEY, Key);
                 this.FieldEditAdd(mFieldName.SIGN, Signatur);

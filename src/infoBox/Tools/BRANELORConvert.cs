@@ -38,10 +38,13 @@ namespace BRANELOR.infoBox.Tools
             try
             {
                 // Requires a seekable stream, because Length and Position are used. The stream is
-                // rewound, so the whole stream is read no matter where it was positioned.
+                // rewound, so the whole stream is read no matter where it was positioned; Read may
+                // return fewer bytes than asked for, so it is called until the array is full.
                 Byte[] strBytes = new Byte[Wert.Length];
                 Wert.Position = 0;
-                Wert.Read(strBytes, 0, strBytes.Length);
+                int gelesen = 0, anzahl;
+                while (gelesen < strBytes.Length && (anzahl = Wert.Read(strBytes, gelesen, strBytes.Length - gelesen)) > 0)
+                    gelesen += anzahl;
                 return strBytes;
             }
             catch (Exception ex)

@@ -147,10 +147,10 @@ namespace BRANELOR.infoBox.Tools
                 var DeflateStream = new DeflateStream(memoryStream, CompressionMode.Compress, true);
                 //Die byte-Daten in den Stream pushen
                 DeflateStream.Write(buffer, 0, buffer.Length);
+                //den gezippten Stream schließen, damit alle komprimierten Daten im memoryStream stehen
+                DeflateStream.Close();
                 //Den Stream an den Anfang setzen
                 memoryStream.Position = 0;
-                //bisher in den gezippten Stream geschriebenen Daten in den zu komprimierenden Stream pushen (Schreibansatz beachten!)
-                DeflateStream.Flush();
                 // und ausgeben
                 return memoryStream;
             }
@@ -205,13 +205,14 @@ namespace BRANELOR.infoBox.Tools
             try
             {
                 ObjStream.Position = 0;
-                var GZIPStream = new GZipStream(ObjStream, CompressionMode.Decompress, true);
-                var Result = new byte[ObjStream.Length];
+                // dasselbe Format, das ZipStreamWrite schreibt
+                var DeflateStream = new DeflateStream(ObjStream, CompressionMode.Decompress, true);
+                var Result = new MemoryStream();
 
-                ObjStream.Read(Result, 0, Result.Length);
+                DeflateStream.CopyTo(Result);
 
-                GZIPStream.Flush();
-                return Result;
+                DeflateStream.Close();
+                return Result.ToArray();
             }
             catch (Exception Fehler)
             {

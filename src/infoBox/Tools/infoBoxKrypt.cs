@@ -65,7 +65,8 @@ namespace BRANELOR.infoBox.Tools {
         public Stream[] Encrypt( Stream Wert ) {
             try {
                 if( Wert.Length <= 0 ) return new Stream[1] { Wert };
-                int Puffer = (int)KeySize - 10;
+                // PKCS#1-Auffüllung: ein Block fasst die Schlüssellänge in Bytes weniger 11
+                int Puffer = KeySize / 8 - 11;
                 long Length = Wert.Length;
                 long AnzahlBlöcke;
                 if( Length == 0 ) { AnzahlBlöcke = 0; } else {
@@ -77,16 +78,18 @@ namespace BRANELOR.infoBox.Tools {
                 byte[] BytePuffer = new byte[Puffer];
                 for( int i = 0; i <= AnzahlBlöcke; i++ ) {
                     currentStreamPosition = i * Puffer;
-                    Wert.Read( BytePuffer, currentStreamPosition, BytePuffer.Length );
-                    EncryptStream[i].Write( BytePuffer, 0, BytePuffer.Length );
+                    Wert.Position = currentStreamPosition;
+                    EncryptStream[i] = new MemoryStream();
+                    EncryptStream[i].Write( BytePuffer, 0, Wert.Read( BytePuffer, 0, BytePuffer.Length ) );
                 }
                 for( int i = 0; i <= AnzahlBlöcke; i++ ) {
                     BytePuffer = null;
                     BytePuffer = new byte[EncryptStream[i].Length];
-                    Wert.Read( BytePuffer, 0, BytePuffer.Length );
+                    EncryptStream[i].Position = 0;
+                    EncryptStream[i].Read( BytePuffer, 0, BytePuffer.Length );
                     byte[] EncryptData = RSAEncrypt( BytePuffer, mRSA.ExportParameters( false ), false );
                     EncryptStream[i].SetLength( 0 );
-                    EncryptStream[i].Write( BytePuffer, 0, BytePuffer.Length );
+                    EncryptStream[i].Write( EncryptData, 0, EncryptData.Length );
                 }
                 return EncryptStream;
             } catch( Exception e ) {
@@ -171,6 +174,7 @@ namespace BRANELOR.infoBox.Tools {
                     DecryptedStream.Write( BytePuffer, 0, BytePuffer.Length );
                     DecryptedStream.Flush();
                 }
+                DecryptedStream.Position = 0;
                 return DecryptedStream;
             } catch( Exception e ) {
                 throw new InvalidOperationException( "Fehler bei DeEncryptStream()!", e );
@@ -262,16 +266,17 @@ namespace BRANELOR.infoBox.Tools {
         private byte[] RSAEncrypt(byte[] DataToEncrypt, RSAParameters RSAKeyInfo, bool DoOAEPPadding) {
             try {
                 //Create a new instance of RSACryptoServiceProvider.
-                RSACryptoServiceProvider RSA = new RSACryptoServiceProvider(KeySize);
+                using (RSACryptoServiceProvider RSA = new RSACryptoServiceProvider(KeySize)) {
 
-                //Import the RSA Key information. This only needs
-                //toinclude the public key information.
-                RSA.ImportParameters(RSAKeyInfo);
+                    //Import the RSA Key information. This only needs
+                    //toinclude the public key information.
+                    RSA.ImportParameters(RSAKeyInfo);
 
-                //Encrypt the passed byte array and specify OAEPpadding.
-                //OAEP padding is only available on Microsoft Windows XP or
-                //later.
-                return RSA.Encrypt(DataToEncrypt, DoOAEPPadding);
+                    //Encrypt the passed byte array and specify OAEPpadding.
+                    //OAEP padding is only available on Microsoft Windows XP or
+                    //later.
+                    return RSA.Encrypt(DataToEncrypt, DoOAEPPadding);
+                }
             } catch( Exception e ) {
                 throw new InvalidOperationException( "Fehler bei RSAEncrypt()!", e );
             }
@@ -280,16 +285,17 @@ namespace BRANELOR.infoBox.Tools {
         private byte[] RSADecrypt(byte[] DataToDecrypt, RSAParameters RSAKeyInfo, bool DoOAEPPadding) {
             try {
                 //Create a new instance of RSACryptoServiceProvider.
-                RSACryptoServiceProvider RSA = new RSACryptoServiceProvider(KeySize);
+                using (RSACryptoServiceProvider RSA = new RSACryptoServiceProvider(KeySize)) {
 
-                //Import the RSA Key information. This needs
-                //to include the private key information.
-                RSA.ImportParameters(RSAKeyInfo);
+                    //Import the RSA Key information. This needs
+                    //to include the private key information.
+                    RSA.ImportParameters(RSAKeyInfo);
 
-                //Decrypt the passed byte array and specify OAEPpadding.
-                //OAEP padding is only available on Microsoft Windows XP or
-                //later.
-                return RSA.Decrypt(DataToDecrypt, DoOAEPPadding);
+                    //Decrypt the passed byte array and specify OAEPpadding.
+                    //OAEP padding is only available on Microsoft Windows XP or
+                    //later.
+                    return RSA.Decrypt(DataToDecrypt, DoOAEPPadding);
+                }
             } catch( Exception e ) {
                 throw new InvalidOperationException( "Fehler bei RSADecrypt()!", e );
             }
