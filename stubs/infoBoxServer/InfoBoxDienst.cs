@@ -58,7 +58,7 @@ namespace infoBoxServer
                     version.Set2Version(UpdateVersion(), UpdateSign());
                     return new string[] { version.TypeXML_String };
                 case infoBoxContainer.eContainer.UPDATE_GET:
-                    return new string[] { UpdateGet(anfrage) };
+                    return UpdateGet(anfrage);
                 case infoBoxContainer.eContainer.GET_LABOR_INFO:
                     return new string[] { File.ReadAllText(Path.Combine(mDaten, "LaborInfo.txt"), Encoding.UTF8) };
                 default:
@@ -238,9 +238,10 @@ namespace infoBoxServer
         }
 
         /// <summary>
-        /// Die Dateien des Updates, unverschlüsselt, wenn Version und Signatur der Anfrage zu ihm passen.
+        /// Die Dateien des Updates, wenn Version und Signatur der Anfrage zu ihm passen, verschlüsselt
+        /// für den öffentlichen Schlüssel der Anfrage.
         /// </summary>
-        private string UpdateGet(infoBoxContainer anfrage)
+        private string[] UpdateGet(infoBoxContainer anfrage)
         {
             infoBoxContainer antwort = new infoBoxContainer();
             antwort.Set2SendUpdates();
@@ -249,7 +250,7 @@ namespace infoBoxServer
             if (anfrage.GetValue(Feld.VERS) == UpdateVersion() && anfrage.GetValue(Feld.SIGN) == UpdateSign().ToString())
                 foreach (string datei in UpdateDateien())
                     antwort.FileAdd(Path.GetFileName(datei), File.ReadAllBytes(datei));
-            return antwort.TypeXML_String;
+            return FuerClient(anfrage.GetValue(Feld.P_KEY), antwort.TypeXML_String);
         }
     }
 }

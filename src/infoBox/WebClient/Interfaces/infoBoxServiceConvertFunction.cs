@@ -271,26 +271,29 @@ namespace BRANELOR.infoBox.WebClient.Interfaces
             try
             {
                 infoBoxKrypt infKrypt = new infoBoxKrypt(mIntKryptKeyLen);
+                infKrypt.Status +=new infoBoxKrypt.Ereignis(Logging);
 
                 KeyInitForSent();   //Key zum senden überprüfen
 
-                // A fresh key pair per download. Its public key travels with the request.
+                // A fresh key pair per download. Its public key travels with the request, and the
+                // server encrypts its reply with it.
                 minfoCont.Set2UpdateGet(infKrypt.PublicKey, strVersion, strSignatur,ExeLen);
 
                 Collection<infoBoxContainer.mListItem> mFileList = new Collection<infoBoxContainer.mListItem>();
                 infoBoxContainer.mListItem mFile;
-                String Received = DoFunctionString(minfoCont.TypeXML_String)[0];
+                String[] Received = DoFunctionString(minfoCont.TypeXML_String);
                 Logging(Received.Length + " Zeilen in Antwort.",true);
                 if (Received != null && Received.Length > 0)
                 {
                     Logging("Antwort entschlüsseln.",true,true);
+                    String SendTemp = infKrypt.DeEncrypt(Received,false);
                     if (CompressAll)
                     {
                         minfoCont.pCompressMode = infoBoxContainer.eCompressMode.Comp_All;
-                        minfoCont.TypeXML_String = Received;
+                        minfoCont.TypeXML_String = SendTemp;
                     }
                     else
-                        minfoCont.TypeXML_String = Received;
+                        minfoCont.TypeXML_String = SendTemp;
                     // FileGet is read by index until it returns an entry with an empty name, which
                     // marks the end of the list.
                     int iCount = 0;
