@@ -291,7 +291,7 @@ namespace infoBoxWebClient
         {
             try
             {
-                mFormFiller.fillArchiv(mArchivListe, dgvArchiv, mKonf.PfadArchiv, mKonf.PfadArchiv, cmbZiel);
+                mFormFiller.fillArchiv(mArchivListe, dgvArchiv, mKonf.PfadArchiv, mKonf.PfadSave, cmbZiel);
                 cmbZiel.DataSource = mFormFiller.getComboArchivList(mKonf.PfadSave);
             }
             catch (Exception ex)

@@ -32,6 +32,8 @@ namespace infoBoxWebClient.Tests
             Zeile("3101", "Muster"), Zeile("3102", "Max"),
             Zeile("8410", "LEUKO"), Zeile("8411", "Leukozyten"), Zeile("8420", "6.2"),
             Zeile("8000", "8221"),
+            // eine Leerzeile am Ende der Datei
+            "",
         };
 
         private static T Element<T>(Control form, string name) where T : Control
@@ -99,14 +101,19 @@ namespace infoBoxWebClient.Tests
             string ziel = Testumgebung.NeuerOrdner();
             BefundSchreiben(archiv, "20261201093000.001.LAB41.ldt");
             BefundSchreiben(archiv, "X01LAB42.ldt");
+            BefundSchreiben(archiv, "MCSE.20040414102027.002.TP4103.ldt");
+            BefundSchreiben(archiv, "04001-LAB43-093000.001.ldt");
             BefundSchreiben(ziel, "wartet.ldt");
             frmInfoBoxWebClient form = Testumgebung.HinterDerPruefung(new frmInfoBoxWebClient(true, false, false, new[] { "", "", ziel, "", archiv, "", "" }));
 
             DataGridView liste = Element<DataGridView>(form, "dgvArchiv");
-            Assert.Equal(2, liste.Rows.Count);
-            DataGridViewRow zeile = liste.Rows.Cast<DataGridViewRow>().Single(z => (string)z.Cells[1].Value == "41");
+            Assert.Equal(4, liste.Rows.Count);
+            DataGridViewRow zeile = liste.Rows.Cast<DataGridViewRow>().Single(z => (string)z.Cells[1].Value == "LAB41");
             Assert.Equal(new DateTime(2026, 12, 1, 9, 30, 0), zeile.Cells[2].Value);
             Assert.Contains(liste.Rows.Cast<DataGridViewRow>(), z => (string)z.Cells[1].Value == "LAB42");
+            Assert.Equal(new DateTime(2004, 4, 14, 10, 20, 27), liste.Rows.Cast<DataGridViewRow>().Single(z => (string)z.Cells[1].Value == "TP4103").Cells[2].Value);
+            // Tag 1 des Jahres aus den bis zu drei Ziffern vor dem ersten "-"
+            Assert.Equal(new DateTime(DateTime.Now.Year, 1, 1, 9, 30, 0), liste.Rows.Cast<DataGridViewRow>().Single(z => (string)z.Cells[1].Value == "LAB43").Cells[2].Value);
             Assert.Equal(new[] { "wartet.ldt" }, Element<ComboBox>(form, "cmbZiel").Items.Cast<string>());
 
             form.ArchivGewaehlt(zeile.Index);

@@ -59,8 +59,9 @@ namespace BRANELOR.LDTViewer.Klassen
             while ((textLine = r.ReadLine()) != null)
             {
                 // Each line has a fixed layout: 3 characters length, 4 characters field key, then
-                // the content. A line shorter than 7 characters throws, which aborts the whole
-                // load.
+                // the content. A blank or shorter line holds no field and is skipped.
+                if (textLine.Length < 7)
+                    continue;
                 ldtSatzlaengeList.Add(textLine.Substring(0, 3));
                 ldtBefKeyList.Add(textLine.Substring(3,4));
                 ldtBefList.Add(textLine.Substring(7));

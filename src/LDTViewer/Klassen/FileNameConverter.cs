@@ -144,11 +144,11 @@ namespace BRANELOR.LDTViewer.Klassen
                 einsenderkuerzel = getStringInBetween("-", "-", input);
                 checkToken(einsenderkuerzel);
 
-                // The day comes from the text before the first "-". For "04161-41-606965", that is
-                // 4161, so the day is not the first three digits.
+                // The day is the one to three digits that the pattern matches before the first "-".
+                // For "04161-LAB41-093000", that is 161.
                 try
                 {
-                    jahresTagInt = Convert.ToInt32(getStringInBetween("", "-", input));
+                    jahresTagInt = Convert.ToInt32(getStringInBetween("", "-", Regex.Match(input, patternA).Value));
                     // Skips the token and both dashes: for token "41", this skips 4 characters
                     // from the first "-", leaving "606965..." for HHMMSS.
                     string input2 = getStringInBetween("-", einsenderkuerzel.Length, input);
@@ -170,12 +170,13 @@ namespace BRANELOR.LDTViewer.Klassen
             }
             else if (Regex.IsMatch(input, patternB))
             {
-                // e.g. "MCSE.20040414102027.002.TP4103"
-                einsenderkuerzel = input.Substring(22);
-                String input2 = getStringInBetween("", ".", input);
+                // e.g. "MCSE.20040414102027.002.TP4103": the sender token follows the matched
+                // timestamp and number, and the timestamp is the match's first 14 characters.
+                Match treffer = Regex.Match(input, patternB);
+                einsenderkuerzel = input.Substring(treffer.Index + treffer.Length);
+                String input2 = treffer.Value.Substring(0, 14);
 
-                // Characters 8 to 13 of the timestamp are HHmmss; any leading prefix before the
-                // first "." shifts this.
+                // Characters 8 to 13 of the timestamp are HHmmss.
                 setTime(input2.Substring(8));
                 checkToken(einsenderkuerzel);
 

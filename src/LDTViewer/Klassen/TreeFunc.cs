@@ -145,30 +145,25 @@ namespace BRANELOR.LDTViewer.Klassen
         }
 
         /// <summary>
-        /// Only the first pattern found is replaced. A string containing two different patterns
-        /// keeps the second one.
+        /// Every pattern found is replaced, so a string may contain several different ones.
         /// </summary>
         public String giveUmlaute(String s)
         {
-            String temp = "";
-            if (s.Contains("Ž"))
-            { temp = s.Replace("Ž", "Ä"); }
-            else if (s.Contains("š"))
-            { temp = s.Replace("š", "Ü"); }
-            else if (s.Contains("Ã¼"))
-            { temp = s.Replace("Ã¼", "ü"); }
-            else if (s.Contains("á"))
-            { temp = s.Replace("á", "ß"); }
-            else if (s.Contains("™"))
-            { temp = s.Replace("™", "Ö"); }
-            else if (s.Contains("„"))
-            { temp = s.Replace("„", "ä"); }
-            else if (s.Contains("”"))
-            { temp = s.Replace("”", "ö"); }
-            else
-            {
-                temp = s;
-            }
+            String temp = s;
+            if (temp.Contains("Ž"))
+            { temp = temp.Replace("Ž", "Ä"); }
+            if (temp.Contains("š"))
+            { temp = temp.Replace("š", "Ü"); }
+            if (temp.Contains("Ã¼"))
+            { temp = temp.Replace("Ã¼", "ü"); }
+            if (temp.Contains("á"))
+            { temp = temp.Replace("á", "ß"); }
+            if (temp.Contains("™"))
+            { temp = temp.Replace("™", "Ö"); }
+            if (temp.Contains("„"))
+            { temp = temp.Replace("„", "ä"); }
+            if (temp.Contains("”"))
+            { temp = temp.Replace("”", "ö"); }
             return temp;
         }
 

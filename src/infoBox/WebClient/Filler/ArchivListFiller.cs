@@ -25,14 +25,13 @@ namespace BRANELOR.infoBox.WebClient.Filler
             archivDgv.DataSource = null;
             
 
-            // The row count comes from archivPath but the names come from savePath. Both listings
-            // must have the same length and order, or the index goes out of range or names are
-            // mismatched.
+            // The row count, the names and the dates all come from the archivPath listing, so each
+            // name stays paired with its own date and sender.
             for (int i = 0; i < mArchivParser.getFileList(archivPath).Count; i++) 
             {
                 // Every getFileList call reads the folder again, once per loop pass and once per
                 // use.
-                archivFileList.Add(System.IO.Path.GetFileName(mArchivParser.getFileList(savePath)[i]));
+                archivFileList.Add(System.IO.Path.GetFileName(mArchivParser.getFileList(archivPath)[i]));
                 /* Ich teile die Archiv Namen auf */
 
                 DateTime date = fns.splitFileName(mArchivParser.getFileList(archivPath)[i]);
