@@ -58,8 +58,8 @@ namespace BRANELOR.Log
             }
         }
         // ===================================================================================================
-        //Anlegen einer Instanz Ü
-        // der Log-Klasse als TextfileÜ
+        //Anlegen einer Instanz
+        // der Log-Klasse als Textfile
         // ===================================================================================================
         public LogTextFile(string LogPfad, string LogName)
         {
@@ -128,7 +128,6 @@ namespace BRANELOR.Log
 
                 try
                 {
-                    mstrLogHeaderInfo = null;
                     mstrLogHeaderInfo = LogHeaderInfo;
                     if (System.IO.Directory.Exists(LogPath) == false)
                     {
@@ -173,12 +172,9 @@ namespace BRANELOR.Log
                     // picked up.
                     string[] LogFiles = System.IO.Directory.GetFiles(mstrLogPath, "????????_" + mstrLogFileName + ".log");
 
-                    string strFile;
-
                     //Löschen alter Dateien
-                    foreach (string strFile_loopVariable in LogFiles)
+                    foreach (string strFile in LogFiles)
                     {
-                        strFile = strFile_loopVariable;
                         // The decision uses the file's creation time, not the date in its name.
                         // Example: with 30 days and a current date of the 31st, a file created on
                         // the 1st is deleted.
@@ -198,9 +194,9 @@ namespace BRANELOR.Log
             }
         }
         // ===================================================================================================
-        //Schreiben eines logframes Ü
-        //(eine Zeile) Ü
-        //der Standardwert für MitZeit ist true Ü
+        //Schreiben eines logframes
+        //(eine Zeile)
+        //der Standardwert für MitZeit ist true
         // ===================================================================================================
         public void LogFrame(string Zeile)
         {
@@ -397,11 +393,8 @@ namespace BRANELOR.Log
                     else
                     {
                         LogFrame("Header-Einträge: " + mstrLogHeaderInfo.GetLength(0));
-                        string strZeile;
-
-                        foreach (string strZeile_loopVariable in mstrLogHeaderInfo)
+                        foreach (string strZeile in mstrLogHeaderInfo)
                         {
-                            strZeile = strZeile_loopVariable;
                             LogFrame(strZeile);
                         }
                     }
@@ -414,8 +407,8 @@ namespace BRANELOR.Log
             }
         }
         // ===================================================================================================
-        //Diese Prozedur ändert den Logfile Ü
-        //wenn Logpfad geändert wird Ü
+        //Diese Prozedur ändert den Logfile
+        //wenn Logpfad geändert wird
         // ===================================================================================================
         public string LogPfad
         {
@@ -429,7 +422,7 @@ namespace BRANELOR.Log
                 {
                     // Changing the path only clears the init date; the new file is set up on the
                     // next LogFrame, and the change message still goes to the old file.
-                    if (((object)value != null) && (mstrLogPath != value))
+                    if ((value != null) && (mstrLogPath != value))
                     {
                         LogFrame("LogDir ändern <" + mstrLogPath + "> -> <" + value + ">");
                         if (value.EndsWith(@"\"))
@@ -453,10 +446,10 @@ namespace BRANELOR.Log
         }
         // ===================================================================================================
         // ===================================================================================================
-        // Wenn der Logfilename alleine geändert wird Ü
-        // soll das auch einen Einfluss auf den Log haben Ü
-        // wenn der Filename identisch ist Ü
-        // soll nichts passieren Ü
+        // Wenn der Logfilename alleine geändert wird
+        // soll das auch einen Einfluss auf den Log haben
+        // wenn der Filename identisch ist
+        // soll nichts passieren
         // ===================================================================================================
         private string LogTextName
         {
@@ -469,13 +462,13 @@ namespace BRANELOR.Log
             {
                 // The change message is written to the old file only when a name was already set,
                 // and the next LogFrame moves to the file with the new name.
-                if (((object)value != null) && (mstrLogFileName != value))
+                if ((value != null) && (mstrLogFileName != value))
                 {
-                    if (((object)mstrLogFileName != null))
+                    if (mstrLogFileName != null)
                         LogFrame("LogName ändern <" + mstrLogFileName + "> -> <" + value + ">");
                     mstrLogFileName = value;
                     mstrLogInitDate = "";
-                    // Initialierung w¿rde im Aufruf dann erfolgen
+                    // Initialisierung würde im Aufruf dann erfolgen
                 }
             }
         }
@@ -484,12 +477,10 @@ namespace BRANELOR.Log
         {
             try
             {
-                string Zeile;
                 if ((Fields != null) && Fields.Length > 0)
                 {
-                    foreach (string Zeile_loopVariable in Fields)
+                    foreach (string Zeile in Fields)
                     {
-                        Zeile = Zeile_loopVariable;
                         if (Zeile == null)
                             {
                                 LogFrame("[NULL]");
