@@ -89,11 +89,11 @@ namespace BRANELOR.infoBox.WebClient.Interfaces
                     // The reply was encrypted with the public key of infKrypt, so only that local
                     // instance can decrypt it.
                     minfoCont.TypeXML_String = infKrypt.DeEncrypt(strPublicKeySend,false);
-                    KryptSend.PublicKey = minfoCont.GetValue("P_KEY");          //Key extrahieren
+                    KryptSend.PublicKey = minfoCont.GetValue(infoBoxContainer.mFieldName.P_KEY); //Key extrahieren
                     // The session ID is attached to later CheckUser and FilesDownload requests.
-                    mintSessionID = minfoCont.GetValueNum("SID");               //SessionID des Servers für weitere Verbindungen
+                    mintSessionID = minfoCont.GetValueNum(infoBoxContainer.mFieldName.SID); //SessionID des Servers für weitere Verbindungen
                     if (mCompressCheck)
-                        CompressAll = (minfoCont.GetValueNum("COMPRESS") == 1); //Server seitige Compression Flag
+                        CompressAll = (minfoCont.GetValueNum(infoBoxContainer.mFieldName.COMPRESS) == 1); //Server seitige Compression Flag
                 }
             }
             catch (Exception ex)
@@ -142,8 +142,8 @@ namespace BRANELOR.infoBox.WebClient.Interfaces
                     Send = KryptSend.Encrypt(infContainer); //Einen String verschlüsseln
                     Logging("Übermittlung von " + Send.Length + " verschlüsselten Zeilen.",true);
                 }
-                int acrtring = 0;
-                int arsend = 0;
+                int chunkLength = 0;
+                int receivedLength = 0;
 
                 // The server answers in chunks. A reply whose last element is null means more
                 // chunks follow, and the next round-trip sends that reply back to fetch them.
@@ -161,16 +161,16 @@ namespace BRANELOR.infoBox.WebClient.Interfaces
                         Send = infService.DoFunctionString(Send);
                     }
                     // Recomputed every round because each chunk may have a different length.
-                    acrtring = Send.Length;
-                    arsend = Received.Length;
+                    chunkLength = Send.Length;
+                    receivedLength = Received.Length;
                     // Drop the trailing null marker, append this chunk's lines and keep looping.
-                    if (Send[acrtring - 1] == null)
+                    if (Send[chunkLength - 1] == null)
                     {
-                        acrtring--;
-                        Array.Resize<string>(ref Received, arsend + acrtring);
-                        Array.ConstrainedCopy(Send, 0, Received, arsend, acrtring);
+                        chunkLength--;
+                        Array.Resize<string>(ref Received, receivedLength + chunkLength);
+                        Array.ConstrainedCopy(Send, 0, Received, receivedLength, chunkLength);
                     }
-                    else if (arsend == 0)
+                    else if (receivedLength == 0)
                     {
                         // A single complete reply is used as is, with no copy.
                         Received = Send;
@@ -179,8 +179,8 @@ namespace BRANELOR.infoBox.WebClient.Interfaces
                     else
                     {
                         // Final chunk: append it whole, including its last element, then stop.
-                        Array.Resize<String>(ref Received, arsend + acrtring);
-                        Send.CopyTo(Received, arsend);
+                        Array.Resize<String>(ref Received, receivedLength + chunkLength);
+                        Send.CopyTo(Received, receivedLength);
                         break;                                      //Vollständig bekommen Schleife verlassen
                     }
                     #endregion
@@ -209,12 +209,12 @@ namespace BRANELOR.infoBox.WebClient.Interfaces
                 String[] Temp = DoFunctionString(minfoCont.TypeXML_String);
                 // Only the first element of the reply is read.
                 minfoCont.TypeXML_String = Temp[0];
-                Version = minfoCont.GetValue("SIGN");
+                Version = minfoCont.GetValue(infoBoxContainer.mFieldName.SIGN);
                 // An empty SIGN leaves the caller's SignHash unchanged. A non-numeric SIGN throws
                 // and lands in the catch.
                 if (Version.Length != 0)
                     SignHash = Convert.ToInt32(Version);
-                Version = minfoCont.GetValue("VERSION");
+                Version = minfoCont.GetValue(infoBoxContainer.mContName.VERSION);
                 // An empty VERSION is reported as "0", so the caller always gets a comparable
                 // number string.
                 if (Version == "")
@@ -286,14 +286,14 @@ namespace BRANELOR.infoBox.WebClient.Interfaces
                 if (Received != null && Received.Length > 0)
                 {
                     Logging("Antwort entschlüsseln.",true,true);
-                    String SendTemp = infKrypt.DeEncrypt(Received,false);
+                    String ReceivedText = infKrypt.DeEncrypt(Received,false);
                     if (CompressAll)
                     {
                         minfoCont.pCompressMode = infoBoxContainer.eCompressMode.Comp_All;
-                        minfoCont.TypeXML_String = SendTemp;
+                        minfoCont.TypeXML_String = ReceivedText;
                     }
                     else
-                        minfoCont.TypeXML_String = SendTemp;
+                        minfoCont.TypeXML_String = ReceivedText;
                     // FileGet is read by index until it returns an entry with an empty name, which
                     // marks the end of the list.
                     int iCount = 0;
@@ -376,8 +376,7 @@ namespace BRANELOR.infoBox.WebClient.Interfaces
             {
                 // Per-request key pair. The server encrypts the file payload with this public key,
                 // so it is decrypted locally at the point where the reply is unpacked.
-                infoBoxKrypt infKrypt=null;
-                infKrypt = new infoBoxKrypt(mIntKryptKeyLen);
+                infoBoxKrypt infKrypt = new infoBoxKrypt(mIntKryptKeyLen);
                 infKrypt.Status +=new infoBoxKrypt.Ereignis(Logging);
 
                 KeyInitForSent();   //Key zum senden überprüfen
@@ -394,16 +393,16 @@ namespace BRANELOR.infoBox.WebClient.Interfaces
                     Logging("Dateien entschlüsseln...",true,true);
                     // The payload is decrypted with the private half of infKrypt. KryptSend only
                     // encrypts what we send.
-                    String SendTemp = infKrypt.DeEncrypt(Received,false);
+                    String ReceivedText = infKrypt.DeEncrypt(Received,false);
                     if (CompressAll)
                     {
                         // The compression mode must be set before TypeXML_String is assigned,
                         // because that assignment parses the content.
                         minfoCont.pCompressMode = infoBoxContainer.eCompressMode.Comp_All;
-                        minfoCont.TypeXML_String = SendTemp;
+                        minfoCont.TypeXML_String = ReceivedText;
                     }
                     else
-                        minfoCont.TypeXML_String = SendTemp;
+                        minfoCont.TypeXML_String = ReceivedText;
                     int iCount = 0;
                     while (true)
                     {
