@@ -356,7 +356,7 @@ namespace BRANELOR.infoBox.Klassen
                     xmlDoc.AppendChild(root);
 
                     XmlElement xmlElement;
-                    XmlAttribute krypt;
+                    XmlAttribute xmlAttribute;
                     mListItem item;
                     int count;
                     int i;
@@ -380,8 +380,8 @@ namespace BRANELOR.infoBox.Klassen
                             if (item.Krypt)
                             {
                                 // Kryptautribut setzen
-                                krypt = xmlDoc.CreateAttribute("Krypt");
-                                xmlElement.Attributes.Append(krypt);
+                                xmlAttribute = xmlDoc.CreateAttribute("Krypt");
+                                xmlElement.Attributes.Append(xmlAttribute);
                             }
 
                             // Wert-Knoten im XML-Document verankern
@@ -418,15 +418,15 @@ namespace BRANELOR.infoBox.Klassen
                                 // den Klartextinhalt ggf. in das Text Attribut stellen
                                 if (item.Value != null)
                                 {
-                                    krypt = xmlDoc.CreateAttribute("Text");
-                                    krypt.Value = item.Value;
-                                    xmlElement.Attributes.Append(krypt);
+                                    xmlAttribute = xmlDoc.CreateAttribute("Text");
+                                    xmlAttribute.Value = item.Value;
+                                    xmlElement.Attributes.Append(xmlAttribute);
                                 }
 
                                 // den Byte-Inhalt ggf. in das Bytes Attribut stellen
                                 if (item.ValueBytes != null)
                                 {
-                                    krypt = xmlDoc.CreateAttribute("Bytes");
+                                    xmlAttribute = xmlDoc.CreateAttribute("Bytes");
                                     // Only Comp_FilesOnly compresses each file here; in Comp_All
                                     // the bytes are left raw because the whole document is
                                     // compressed below.
@@ -435,16 +435,16 @@ namespace BRANELOR.infoBox.Klassen
                                     else 
                                         newBytes = item.ValueBytes;
 
-                                    krypt.Value = branelorConvert.ByteArray2TextString(ref newBytes);
-                                    xmlElement.Attributes.Append(krypt);
+                                    xmlAttribute.Value = branelorConvert.ByteArray2TextString(ref newBytes);
+                                    xmlElement.Attributes.Append(xmlAttribute);
                                 }
 
                                 // wird der Dateiname kryptisch bearbeutet?
                                 if (item.Krypt)
                                 {
                                     // Kryptautribut setzen
-                                    krypt = xmlDoc.CreateAttribute("Krypt");
-                                    xmlElement.Attributes.Append(krypt);
+                                    xmlAttribute = xmlDoc.CreateAttribute("Krypt");
+                                    xmlElement.Attributes.Append(xmlAttribute);
                                 }
 
                                 // Wert-Knoten im XML-Document verankern
@@ -514,7 +514,6 @@ namespace BRANELOR.infoBox.Klassen
                             // Restores the compress mode that InitFields has just overwritten.
                             this.pCompressMode = eTypeXML_Modus;
 
-                            this.mList = null;
                             // Replaces the presized list from InitFields with an empty one.
                             this.mList = new SortedList();
                             // Header nach unten abarbeiten
@@ -524,7 +523,6 @@ namespace BRANELOR.infoBox.Klassen
                                 // Dateinamen dürfen nicht in eine Eigenschaft gestellt werden
                                 if (tmpElByName.Name == "DATEI_LISTE")
                                 {
-                                    this.mFiles = null;
                                     this.mFiles = new ArrayList();
 
                                     // den Inhalt der Datei holen

@@ -75,13 +75,13 @@ namespace BRANELOR.infoBox.Tools
         public byte[] CompressByteArray(byte[] uncompressedByteArray)
         {
             // umwandeln in memory stream
-            Stream ms = new MemoryStream();
+            MemoryStream ms = new MemoryStream();
             var deflateStream = new DeflateStream(ms, CompressionMode.Compress, true);
             deflateStream.Write(uncompressedByteArray, 0, uncompressedByteArray.Length);
             deflateStream.Flush();
             deflateStream.Close();
 
-            var compressedByteArray = ((MemoryStream)ms).ToArray();
+            var compressedByteArray = ms.ToArray();
             ms.Close();
             ms.Dispose();
 
@@ -144,11 +144,11 @@ namespace BRANELOR.infoBox.Tools
             {
                 Stream memoryStream = new MemoryStream();
 
-                var DeflateStream = new DeflateStream(memoryStream, CompressionMode.Compress, true);
+                var deflateStream = new DeflateStream(memoryStream, CompressionMode.Compress, true);
                 //Die byte-Daten in den Stream pushen
-                DeflateStream.Write(buffer, 0, buffer.Length);
+                deflateStream.Write(buffer, 0, buffer.Length);
                 //den gezippten Stream schließen, damit alle komprimierten Daten im memoryStream stehen
-                DeflateStream.Close();
+                deflateStream.Close();
                 //Den Stream an den Anfang setzen
                 memoryStream.Position = 0;
                 // und ausgeben
@@ -206,12 +206,12 @@ namespace BRANELOR.infoBox.Tools
             {
                 ObjStream.Position = 0;
                 // dasselbe Format, das ZipStreamWrite schreibt
-                var DeflateStream = new DeflateStream(ObjStream, CompressionMode.Decompress, true);
+                var deflateStream = new DeflateStream(ObjStream, CompressionMode.Decompress, true);
                 var Result = new MemoryStream();
 
-                DeflateStream.CopyTo(Result);
+                deflateStream.CopyTo(Result);
 
-                DeflateStream.Close();
+                deflateStream.Close();
                 return Result.ToArray();
             }
             catch (Exception Fehler)

@@ -36,7 +36,6 @@ namespace BRANELOR.infoBox.Tools {
         /// Wird bei ex/import von Schlüsseln aufgerufen.
         /// </summary>
         public void GenerateNewKeys() {
-            mRSA = null;
             mRSA = new RSACryptoServiceProvider( KeySize );
         }
 
@@ -83,7 +82,6 @@ namespace BRANELOR.infoBox.Tools {
                     EncryptStream[i].Write( BytePuffer, 0, Wert.Read( BytePuffer, 0, BytePuffer.Length ) );
                 }
                 for( int i = 0; i <= AnzahlBlöcke; i++ ) {
-                    BytePuffer = null;
                     BytePuffer = new byte[EncryptStream[i].Length];
                     EncryptStream[i].Position = 0;
                     EncryptStream[i].Read( BytePuffer, 0, BytePuffer.Length );
@@ -118,9 +116,9 @@ namespace BRANELOR.infoBox.Tools {
                     if( AnzahlBlöcke == i ) EncryptStr[i] = Wert.Substring( Puffer * i ); else EncryptStr[i] = Wert.Substring( Puffer * i, Puffer );
                 }
                 for( int i = 0; i <= AnzahlBlöcke; i++ ) {
-                    byte[] EncryptData = mConvert.TextString2ByteArray(ref EncryptStr[i]);
-                    byte[] DecryptData = RSAEncrypt(EncryptData, mRSA.ExportParameters(false), false);
-                    EncryptStr[i] = mConvert.ByteArray2TextString(ref DecryptData);
+                    byte[] PlainData = mConvert.TextString2ByteArray(ref EncryptStr[i]);
+                    byte[] EncryptData = RSAEncrypt(PlainData, mRSA.ExportParameters(false), false);
+                    EncryptStr[i] = mConvert.ByteArray2TextString(ref EncryptData);
                 }
                 return EncryptStr;
             } catch( Exception e ) {
@@ -168,8 +166,7 @@ namespace BRANELOR.infoBox.Tools {
                 Stream DecryptedStream = new MemoryStream();
                 for( int i = 0; Wert.Length > i; i++ ) {
                     Wert[i] = DeEncrypt( ref Wert[i] );
-                    byte[] BytePuffer = null;
-                    BytePuffer = new byte[Wert[i].Length];
+                    byte[] BytePuffer = new byte[Wert[i].Length];
                     Wert[i].Read( BytePuffer, 0, BytePuffer.Length );
                     DecryptedStream.Write( BytePuffer, 0, BytePuffer.Length );
                     DecryptedStream.Flush();
