@@ -233,9 +233,7 @@ namespace BRANELOR.LDTViewer.Klassen
         private DateTime getFileDatum(FileInfo info)
         {
             // Uses the creation time, which copies of a file often reset.
-            DateTime fileDate = new DateTime();
-            fileDate = info.CreationTime;
-            return fileDate;
+            return info.CreationTime;
         }
 
         public string getStringInBetween(string strBegin, string strEnd, string strSource)

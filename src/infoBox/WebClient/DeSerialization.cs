@@ -18,13 +18,13 @@ namespace BRANELOR.infoBox.WebClient
                 {
                     // The 20000 is only a starting capacity. MemoryStream grows on its own when
                     // the serialized object is larger.
-                    Stream vV = new MemoryStream(20000);     //geht nicht ganz bis 20000 wird automatisch verlängert
+                    Stream serializedStream = new MemoryStream(20000);     //geht nicht ganz bis 20000 wird automatisch verlängert
                     BinaryFormatter FormatterTemp = new BinaryFormatter();
-                    FormatterTemp.Serialize(vV, Obj2Ser);
+                    FormatterTemp.Serialize(serializedStream, Obj2Ser);
                     // Rewind so the caller reads the stream from the start and not from the end
                     // the formatter left it at.
-                    vV.Seek(0, System.IO.SeekOrigin.Begin);
-                    return vV;
+                    serializedStream.Seek(0, System.IO.SeekOrigin.Begin);
+                    return serializedStream;
                 }
                 catch (Exception ex)
                 {

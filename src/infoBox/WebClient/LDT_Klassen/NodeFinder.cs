@@ -26,11 +26,11 @@ namespace BRANELOR.infoBox.WebClient.LDT_Klassen
         /// Depth-first search for the first node whose text contains the search string. It expands
         /// nodes on the way and collapses every branch that held no match.
         /// </summary>
-        public void findNode(TreeNodeCollection nodes, String zuSuchenederNode, TreeView t)
+        public void findNode(TreeNodeCollection nodes, String suchText, TreeView t)
         {
             for (int i = 0; i < nodes.Count; i++)
             {
-                if (nodes[i].Text.Contains(zuSuchenederNode))
+                if (nodes[i].Text.Contains(suchText))
                 {
                     t.SelectedNode = nodes[i];
                     t.Select();
@@ -43,7 +43,7 @@ namespace BRANELOR.infoBox.WebClient.LDT_Klassen
                     // this one.
                     isFounded = false;
                     nodes[i].Expand();
-                    findNode(nodes[i].Nodes, zuSuchenederNode, t);
+                    findNode(nodes[i].Nodes, suchText, t);
                     if (isFounded)
                     {
                         return;
