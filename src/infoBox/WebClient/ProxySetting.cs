@@ -10,10 +10,10 @@ namespace BRANELOR.infoBox.WebClient
     {
 
         /// <summary>
-        /// Must be a frmInfoBoxWebClient; every member below casts it to that type, and any other
-        /// Form throws InvalidCastException.
+        /// The main window whose proxy settings the dialog shows and saves; any other Form throws
+        /// InvalidCastException in the constructor.
         /// </summary>
-        private Form form;
+        private frmInfoBoxWebClient form;
 
         bool frmChanged = false;
 
@@ -21,19 +21,19 @@ namespace BRANELOR.infoBox.WebClient
         {
             InitializeComponent();
 
-            form = f;
+            form = (frmInfoBoxWebClient)f;
 
             // The lists are bound before SelectedItem is set, because SelectedItem can only pick
             // an item that is already in the bound list.
-            comboBoxModus.DataSource = ((frmInfoBoxWebClient)form).getModeList();
-            comboBoxType.DataSource = ((frmInfoBoxWebClient)form).getTypeList();
+            comboBoxModus.DataSource = form.getModeList();
+            comboBoxType.DataSource = form.getTypeList();
 
-            if (((frmInfoBoxWebClient)form).DefaultProxy())
+            if (form.DefaultProxy())
                 checkBoxDefaultProxy.CheckState = CheckState.Checked;
 
-            textBoxProxyAdress.Text = ((frmInfoBoxWebClient)form).ProxyAdress();
-            comboBoxModus.SelectedItem = ((frmInfoBoxWebClient)form).ProxyModus();
-            comboBoxType.SelectedItem  = ((frmInfoBoxWebClient)form).ProxyType();
+            textBoxProxyAdress.Text = form.ProxyAdress();
+            comboBoxModus.SelectedItem = form.ProxyModus();
+            comboBoxType.SelectedItem  = form.ProxyType();
 
             
         }
@@ -62,7 +62,7 @@ namespace BRANELOR.infoBox.WebClient
 
             String pAdress = textBoxProxyAdress.Text;
 
-            if (frmChanged || ((frmInfoBoxWebClient)form).DefaultProxy() != defaultPrxyBool() )
+            if (frmChanged || form.DefaultProxy() != defaultPrxyBool() )
             {
                 DialogResult dr = MessageBox.Show
                 ("Achtung ! Sobald Sie die Proxy-Einstellungen verändern, muss das Programm neugestartet werden. Änderung sichern und das Programm neustarten ?",
@@ -77,8 +77,8 @@ namespace BRANELOR.infoBox.WebClient
                             pAdress = "http://" + pAdress;
                     }
 
-                    ((frmInfoBoxWebClient)form).KonfigSave(pAdress, (String)comboBoxModus.SelectedItem, (String)comboBoxType.SelectedItem, defaultPrxyBool());
-                    ((frmInfoBoxWebClient)form).Logging("################ Programmende ##########################################");
+                    form.KonfigSave(pAdress, (String)comboBoxModus.SelectedItem, (String)comboBoxType.SelectedItem, defaultPrxyBool());
+                    form.Logging("################ Programmende ##########################################");
                     // The new proxy settings take effect only after the restart, which is why the
                     // user is asked first.
                     Application.Restart();
