@@ -85,7 +85,7 @@ namespace infoBoxWebClient
                 }
                 // STOP becomes true whenever START and SILENT were both given, as well as when
                 // STOP was given.
-                STOP = !((START && SILENT) == false) || STOP;
+                STOP = (START && SILENT) || STOP;
             }
 
             Application.SetCompatibleTextRenderingDefault(false);

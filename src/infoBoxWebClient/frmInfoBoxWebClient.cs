@@ -361,7 +361,7 @@ namespace infoBoxWebClient
             txtDateiName.Text = mKonf.DateiName;
             cmbBitRate.SelectedItem = mKonf.BitRateText;
             chkCompress.Checked = mKonf.Compress;
-            txtServer.Text = mKonf.mIpLaborShort;
+            txtServer.Text = mKonf.IpLaborShort;
             cmbFormatNr.SelectedItem = mKonf.FormatNrText;
             chkShowSatzlaenge.Checked = mKonf.ShowSatzlaenge;
             chkShowCode.Checked = mKonf.ShowCode;
@@ -380,7 +380,7 @@ namespace infoBoxWebClient
             mKonf.DateiName = txtDateiName.Text;
             mKonf.BitRateText = cmbBitRate.Text;
             mKonf.Compress = chkCompress.Checked;
-            mKonf.mIpLaborShort = txtServer.Text;
+            mKonf.IpLaborShort = txtServer.Text;
             mKonf.FormatNrText = cmbFormatNr.Text;
             mKonf.ShowSatzlaenge = chkShowSatzlaenge.Checked;
             mKonf.ShowCode = chkShowCode.Checked;

@@ -158,7 +158,7 @@ namespace infoBoxWebClient.Tests
             gelesen.BoldText = cfe.KonfigValueGet("Bold", "Wert");
             gelesen.IpLabor = cfe.IpKonfigValueGet("ServiceHTTP", "address");
             Assert.Equal(new object[] { "12345", "14", "labor.dat", log, 2048, 10, 2, true, true, true, true, "http://localhost:9999" },
-                new object[] { gelesen.User, gelesen.ArchivDauer, gelesen.DateiName, gelesen.PfadLog, gelesen.BitRate, gelesen.FontSize, gelesen.FormatNr, gelesen.Compress, gelesen.ShowSatzlaenge, gelesen.ShowCode, gelesen.Bold, gelesen.mIpLaborShort });
+                new object[] { gelesen.User, gelesen.ArchivDauer, gelesen.DateiName, gelesen.PfadLog, gelesen.BitRate, gelesen.FontSize, gelesen.FormatNr, gelesen.Compress, gelesen.ShowSatzlaenge, gelesen.ShowCode, gelesen.Bold, gelesen.IpLaborShort });
 
             string psw = new BRANELORConvert().UTF8_UTF16(cfe.KonfigValueGet("PSW", "Wert"));
             infoBoxKrypt schluessel = new infoBoxKrypt(512);

@@ -42,7 +42,7 @@ namespace infoBoxWebClient.Tests
             mCompress = compress;
             Starten();
 
-            // die Adresse in der Form, die infoBoxClientKonf.mIpLaborShort schreibt
+            // die Adresse in der Form, die infoBoxClientKonf.IpLaborShort schreibt
             string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
             new ConfigFileEditor(Testumgebung.Log(), config, config).IpKonfigValueSet("ServiceHTTP", "address", mAdresse + "//infoBoxWebService/MCSinfoBoxService.svc");
             ConfigurationManager.RefreshSection("system.serviceModel/client");

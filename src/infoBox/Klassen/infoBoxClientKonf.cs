@@ -334,11 +334,11 @@ namespace BRANELOR.infoBox.Klassen
             set { mKonfItems.mIpLabor = value; }
         }
 
-        public string mIpLaborShort
+        public string IpLaborShort
         {
             get
             {
-                return fnc.getStringInBetween("", "//infoBoxWebService/MCSinfoBoxService.svc", mKonfItems.mIpLabor); ;
+                return fnc.getStringInBetween("", "//infoBoxWebService/MCSinfoBoxService.svc", mKonfItems.mIpLabor);
             }
             set
             {
