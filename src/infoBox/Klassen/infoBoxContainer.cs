@@ -598,7 +598,7 @@ namespace BRANELOR.infoBox.Klassen
         /// <summary>
         /// fügt eine neue Datei der Datei-Liste hinzu
         /// </summary>
-        /// <param name="Kryp">Gibt an ob es eine verschlüsselte Datei ist</param>
+        /// <param name="Krypt">Gibt an ob es eine verschlüsselte Datei ist</param>
         public void FileAdd(string DateiName, string Inhalt, bool Krypt)
         {
             try
@@ -764,7 +764,7 @@ namespace BRANELOR.infoBox.Klassen
         /// </summary>
         /// <param name="FieldName">der Feldname</param>
         /// <param name="Inhalt">der Inhalt des Feldes</param>
-        /// <param name="Kryp">Gibt an ob es eine verschlüsseltes Feld ist</param>
+        /// <param name="Krypt">Gibt an ob es eine verschlüsseltes Feld ist</param>
         public void FieldEditAdd(string FieldName, string Inhalt, bool Krypt)
         {
             try
@@ -797,7 +797,7 @@ namespace BRANELOR.infoBox.Klassen
         /// ein Feld vorhanden? Dann ändert sich der Krypt-Wert.
         /// </summary>
         /// <param name="FieldName">Der Feldname</param>
-        /// <param name="Kryp">Gibt an ob es eine verschlüsselte Datei ist</param>
+        /// <param name="Krypt">Gibt an ob es eine verschlüsselte Datei ist</param>
         public void FieldEditAdd(string FieldName, bool Krypt)
         {
             try
